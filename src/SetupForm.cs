@@ -53,7 +53,7 @@ namespace NortaNix
                     }
                 Log("Installed");
             }
-            catch (Exception ex) { Log("Failed: " + ex.Message); }
+            catch (Exception ex) { try { Log("Failed: " + ex.Message); } catch { } }
         }
     }
 }
