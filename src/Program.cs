@@ -3,7 +3,6 @@
  * window, fully transparent in silent mode.
  */
 using System;
-using System.IO.Compression;
 using System.Net;
 using System.Windows.Forms;
 
