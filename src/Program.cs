@@ -23,7 +23,7 @@ namespace NortaNix
         private static void Main(string[] args)
         {
             // If the runtime rejects the combined flags, the catch falls back to TLS 1.2 alone.
-            try { ServicePointManager.SecurityProtocol = (SecurityProtocolType)(3072 | 12288); }  // TLS 1.2/1.3, modern IIS rejects old
+            try { ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12 | SecurityProtocolType.Tls13; }  // TLS 1.2/1.3, modern IIS rejects old
             catch { ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12; }
             ServicePointManager.Expect100Continue = false;
 
